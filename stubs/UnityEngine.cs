@@ -84,7 +84,6 @@ namespace UnityEngine {
 	}
 
 	public enum SendMessageOptions {
-		RequireReceiver,
 		DontRequireReceiver
 	}
 
@@ -95,10 +94,6 @@ namespace UnityEngine {
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public Transform transform { get { return gameObject.GetComponent<Transform> (); } }
-
-		public T GetComponent<T> () {
-			return gameObject.GetComponent<T> ();
-		}
 	}
 
 	public class Transform : Component {
