@@ -26,6 +26,10 @@ public class ExtremeBikeRacing_canvas_Script : MonoBehaviour {
 	public void pressExit()
 	{
 		Time.timeScale = 1f;
+		int sound = PlayerPrefs.GetInt ("sound", 0);
+		if(sound == 0){
+			AudioListener.pause = false;
+		}
 		Paused.SetActive (false);
 		GameOver.SetActive (false);
         SceneManager.LoadScene("MainMenu");

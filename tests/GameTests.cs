@@ -191,6 +191,8 @@ public class GameTests {
 			Assert.Equal (scene, Engine.loadedScene);
 			Assert.Equal (1f, Time.timeScale);
 		}
+		// Exit from the pause panel lets the main menu play again.
+		Assert.False (AudioListener.pause);
 		Assert.Equal (2, PlayerPrefs.GetInt ("level", 0));
 	}
 
