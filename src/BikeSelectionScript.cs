@@ -64,7 +64,7 @@ public class BikeSelectionScript : MonoBehaviour, AdMobVideoRewardScript.IAdMobV
         isMotoUnlock = true;
         moto.sprite = moto_1;
         motoLock.enabled = false;
-		TextMoney.text = money + string.Empty;
+		TextMoney.text = "" + money;
 		go_btn.sprite = go;
         // Registers only when no listener is set, so an existing listener is not replaced.
         if (GameObject.Find("AdMobVideoReward").GetComponent<AdMobVideoRewardScript>().Listener == null)
@@ -259,7 +259,7 @@ public class BikeSelectionScript : MonoBehaviour, AdMobVideoRewardScript.IAdMobV
 			PlayerPrefs.Save();
 			// Reread after saving so the field and label match what is stored.
 			money = PlayerPrefs.GetInt ("money", 0);
-			TextMoney.text = money + string.Empty;
+			TextMoney.text = "" + money;
 			motoLock.enabled = false;
 			isMotoUnlock = true;
 			go_btn.sprite = go;
