@@ -56,12 +56,12 @@ public class ExtremeBikeRacing_canvas_Script : MonoBehaviour {
 	public void pressNextLevel()
 	{
 		Time.timeScale = 1f;
-		int i = PlayerPrefs.GetInt ("level", 1);
+		int level = PlayerPrefs.GetInt ("level", 1);
 		// The level is capped at 3; at 3 the same level reloads.
-		if (i < 3) {
-			i++;
+		if (level < 3) {
+			level++;
 		}
-		PlayerPrefs.SetInt ("level", i);
+		PlayerPrefs.SetInt ("level", level);
 		PlayerPrefs.Save ();
         SceneManager.LoadScene("ExtremeBikeRacing");
     }
